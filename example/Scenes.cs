@@ -127,11 +127,12 @@ public static class Scenes
             game.items[i] = Engine.Prefab(item.gameObject);
         }
         // Guards "0" and "1" drop the item their name indexes.
-        foreach (string guard in new[] { "0", "1", "Guard2", "Guard3", "Guard4" })
+        string[] guards = { "0", "1", "Guard2", "Guard3", "Guard4" };
+        for (int i = 0; i < guards.Length; i++)
         {
-            GameObject made = Make(guard, game.gameObject);
-            made.AddComponent<Collider>();
-            made.transform.localPosition = new Vector3(20 + 5 * made.transform.parent.childCount, 0, 20);
+            GameObject guard = Make(guards[i], game.gameObject);
+            guard.AddComponent<Collider>();
+            guard.transform.localPosition = new Vector3(20 + 5 * i, 0, 20);
         }
 
         MakeFriendWithYou trigger = Add<MakeFriendWithYou>("FriendTrigger");

@@ -51,6 +51,6 @@ public abstract class Host
     // From the main menu into a story level, hero 0 against opponent 2, its HUD started.
     protected string EnterStoryLevel()
     {
-        return Play("MainMenus.PlayGame", "MainMenus.ModeSelection 0", "MainMenus.PlayerSelection false", "wait 0.5", "MainMenus.PlayerSelection false", "wait 0.1", "show");
+        return Play("MainMenus.PlayGame", "MainMenus.ModeSelection 0", "MainMenus.PlayerSelection false", "wait 0.5", "MainMenus.PlayerSelection false", "wait 0.2", "show");
     }
 }
