@@ -54,9 +54,12 @@ public class HUD : MonoBehaviour {
      
             // No countdown is started, so dungeon mode has no time limit.
             timmerTxt.transform.parent.gameObject.SetActive(false);
+            objectiveTxt.text = GameContants.dungeonModeObjectiveText;
+            StartCoroutine(showDungeonLevelObjectiveWithDelay(1));
         }
         else
         {
+            objectiveTxt.text = GameContants.objectivesText[GameContants.currentLevel];
             ShowTimmer();
         }
 

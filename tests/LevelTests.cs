@@ -65,6 +65,28 @@ public class LevelTests : Host
     }
 
     [Fact]
+    public void ObjectiveDialog_ShowsTheLevelObjectiveAndHides()
+    {
+        Launch();
+        EnterStoryLevel();
+        string screen = Play("HUD.showLevelObjectiveDialogWithDelay 0", "show");
+        Assert.Contains("ObjectiveText Text(text=" + GameContants.objectivesText[0], screen);
+        Assert.DoesNotContain("Joystick", screen);
+        screen = Play("HUD.HideObjectiveDialog", "show");
+        Assert.DoesNotContain("DialogPanel", screen);
+        Assert.Contains("Joystick", screen);
+    }
+
+    [Fact]
+    public void DungeonObjective_OpensByItself()
+    {
+        Launch();
+        Play("MainMenus.PlayGame", "MainMenus.ModeSelection 1", "wait 0.2");
+        Assert.DoesNotContain("ObjectiveDialog", Play("show"));
+        Assert.Contains("ObjectiveText Text(text=" + GameContants.dungeonModeObjectiveText, Play("wait 6", "show"));
+    }
+
+    [Fact]
     public void Pause_NearlyStopsTimeUntilResumed()
     {
         Launch();
