@@ -27,6 +27,8 @@ namespace UnityEngine
         {
             frameCount++;
             time += pSeconds * Time.timeScale;
+            // Start once, before a script's first Update; then Update for the started scripts,
+            // the coroutines, the scene load and the deferred Destroy.
             foreach (string message in new[] { "Start", "Update" })
                 foreach (GameObject gameObject in objects.ToArray())
                     foreach (Component component in gameObject.mComponents.ToArray())
