@@ -46,8 +46,7 @@ public static class Program
                 Show();
                 break;
             case "hit":
-                GameObject fighter = words[1] == "player" ? Hud().mPlayer : Hud().mOpponent;
-                Hit(fighter, fighter.GetComponent<vHealthController>(), float.Parse(words[2], CultureInfo.InvariantCulture));
+                Hit(words[1] == "player" ? Hud().mPlayer : Hud().mOpponent, float.Parse(words[2], CultureInfo.InvariantCulture));
                 break;
             case "kill":
                 Kill(GameObject.Find(words[1]));
@@ -68,11 +67,12 @@ public static class Program
     static HUD Hud() { return GameObject.FindGameObjectWithTag("PlayerUI").GetComponent<HUD>(); }
 
     // What the asset's health controller does on damage: the events after the loss of health.
-    static void Hit(GameObject pFighter, vHealthController pHealth, float pDamage)
+    static void Hit(GameObject pFighter, float pDamage)
     {
-        pHealth.currentHealth -= pDamage;
+        vHealthController health = pFighter.GetComponent<vHealthController>();
+        health.currentHealth -= pDamage;
         pFighter.SendMessage("DamageHealthController");
-        if (pHealth.currentHealth <= 0)
+        if (health.currentHealth <= 0)
             pFighter.SendMessage("DeathController");
     }
 
