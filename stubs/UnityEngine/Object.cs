@@ -112,10 +112,10 @@ namespace UnityEngine
 
         public T GetComponentInParent<T>() where T : Component
         {
-            for (Transform level = transform; level != null; level = level.parent)
-                if (level.GetComponent<T>() != null)
-                    return level.GetComponent<T>();
-            return null;
+            T found = null;
+            for (Transform level = transform; level != null && found == null; level = level.parent)
+                found = level.GetComponent<T>();
+            return found;
         }
     }
 
