@@ -80,7 +80,8 @@ public class MenuTests : Host
     {
         Launch("COINS_IN_HAND=700");
         UnityEngine.PlayerPrefs.SetInt("COINS_IN_HAND", 5);
-        Play("MainMenus.PlayGame", "MainMenus.ModeSelection 0", "MainMenus.PlayerSelection false", "wait 0.5", "MainMenus.PlayerSelection false", "wait 0.2", "HUD.showHomeScreen", "wait 0.2");
+        EnterStoryLevel();
+        Play("HUD.showHomeScreen", "wait 0.2");
         Assert.Contains("Coins Text(text=$ 700,", Play("show"));
     }
 
