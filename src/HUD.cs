@@ -38,6 +38,9 @@ public class HUD : MonoBehaviour {
     /// </summary>
     private WaitForSeconds timeDelay = new WaitForSeconds(1);
 
+    // Set once the level is won or lost: the countdown stops and no second completion opens.
+    private bool isLevelOver = false;
+
 
 
     void Awake()
@@ -77,6 +80,10 @@ public class HUD : MonoBehaviour {
     /// </summary>
     IEnumerator showTimeState() {
         yield return timeDelay;
+            if (isLevelOver)
+            {
+                yield break;
+            }
             TimeInHand--;
             // From 300, the level fails after about 300 seconds at normal speed.
             if (TimeInHand <= 0)
@@ -126,12 +133,17 @@ public class HUD : MonoBehaviour {
     public void showLevelFailedDialogWithDelay(float delay)
     {
         GameContants.currentGameState = (int)GameContants.GameStates.Pause;
+        isLevelOver = true;
         StartCoroutine(showDialogWithDelay(delay, Dialogs.Failed));
     }
     public void showLevelCompleteDialogWithDelay(float delay)
     {
         GameContants.currentGameState = (int)GameContants.GameStates.Pause;
-        StartCoroutine(showDialogWithDelay(delay, Dialogs.Complete));
+        if (!isLevelOver)
+        {
+            isLevelOver = true;
+            StartCoroutine(showDialogWithDelay(delay, Dialogs.Complete));
+        }
     }
 
     public void showLevelRateUsDialogWithDelay(float delay)

@@ -62,6 +62,12 @@ public class LevelTests : Host
         screen = Play("wait 2", "show");
         Assert.Contains("FailedDialog", screen);
         Assert.Contains("FailTitle Text(text=Time's Up!", screen);
+
+        Launch();
+        EnterStoryLevel();
+        screen = Play("hit opponent 100", "wait 310", "show");
+        Assert.Contains("CompleteDialog", screen);
+        Assert.DoesNotContain("FailedDialog", screen);
     }
 
     [Fact]
@@ -147,10 +153,13 @@ public class LevelTests : Host
         Assert.DoesNotContain("CompleteDialog", Play("wait 6", "show"));
         Assert.Contains("CompleteDialog", Play("touch Item1(Clone)", "wait 5", "show"));
 
+        File.Delete(mPrefs);
         Launch();
         GameContants.currentLevel = 3;
         EnterStoryLevel();
         Assert.Contains("CompleteDialog", Play("kill 0", "kill 1", "touch Item0(Clone)", "touch Item1(Clone)", "wait 5", "show"));
+        Play("kill Guard2", "wait 5");
+        Assert.Contains("COINS_IN_HAND=1000", File.ReadAllText(mPrefs));
 
         Launch();
         EnterStoryLevel();
