@@ -80,7 +80,7 @@ public class MainMenus : MonoBehaviour {
         {
             for (int iterator = 0; iterator < data3D.transform.childCount; iterator++)
             {
-                Destroy(data3D.transform.GetChild(0).gameObject);
+                Destroy(data3D.transform.GetChild(iterator).gameObject);
             }
             // Dungeon mode resets currentLevel to 0, so level-0 tables apply there.
             GameContants.currentLevel = 0;
@@ -244,18 +244,18 @@ public class MainMenus : MonoBehaviour {
         {
             isPlayerSelection = false;
             // This also steps the index by one. Entering opponent selection moves
-            // opponentCharacter from 1 to 2, and going back steps currentCharacter.
+            // opponentCharacter from 1 to 2; going back shows the chosen hero unchanged.
             NextPreviousCharacter(1);// For Show player and Opponent perfectly
         }
         else if (isBackPressed)
         {
             isPlayerSelection = true;
-            NextPreviousCharacter(1);// For Show player and Opponent perfectly
+            NextPreviousCharacter(0);// For Show player and Opponent perfectly
         }
         else {
             for (int iterator = 0; iterator < data3D.transform.childCount; iterator++)
             {
-                Destroy(data3D.transform.GetChild(0).gameObject);
+                Destroy(data3D.transform.GetChild(iterator).gameObject);
             }
 
             GameContants.isDungeonMode = false;
