@@ -81,7 +81,7 @@ public class GamePlayController : MonoBehaviour {
        SoundManager.Instance.PlaySound(4);
       // The enemy's name must parse as an index into items, or int.Parse throws. The integer
       // Random.Range excludes its max, so the offset is 2 or 3 on x and z.
-      GameObject newItem = Instantiate(items[int.Parse(pEnemy.name)],new Vector3(pEnemy.localPosition.x+Random.Range(2,4),pEnemy.localPosition.y+0.25f,pEnemy.localPosition.z+Random.Range(2,4)),Quaternion.identity) as GameObject;
+      GameObject newItem = Instantiate(items[int.Parse(pEnemy.name)],new Vector3(pEnemy.localPosition.x+Random.Range(2,4),pEnemy.localPosition.y+0.25f,pEnemy.localPosition.z+Random.Range(2,4)),Quaternion.identity);
       newItem.transform.parent = transform;
    }
 
