@@ -284,7 +284,7 @@ public class HUD : MonoBehaviour {
         {
             PlayerPrefs.SetInt("RateUs", 1);
             PlayerPrefs.Save();
-            rateUsTxt.text = "Do you want to rate us?";
+            rateUsTxt.text = GameContants.rateUsText;
             rateUSDialog.SetActive(true);
         }
     }
